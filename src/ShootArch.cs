@@ -1,0 +1,119 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Left-facing archer: shoots while the player is near, drops loot once on death, then removes
+/// Archer.
+/// </summary>
+public class ShootArch : MonoBehaviour
+{
+public GameObject coins;
+public GameObject kunai;
+    public GameObject arrowL;
+    public GameObject Archer;
+    Animator ArchDie;
+public Transform ArrowRespawn;
+    public Slider HpAr;
+    public bool isDied = false;
+    public bool alive = false;
+    int hp = 75;
+    float lastShootTime = 0f;
+    public float ShootTime = 1.66667f;
+    public float DiedTime = 0f;
+    float DyingTime;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        ArchDie = GetComponent<Animator>();
+        HpAr.maxValue = hp;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // An offset (archer x minus player x) of 45 or less, negative included, wakes it; only an
+        // offset above 45 puts it to sleep.
+        if (Archer.transform.position.x - PlayerCTRL.player.transform.position.x<=45 || Archer.transform.position.x - PlayerCTRL.player.transform.position.x<=-45 && Archer.transform.position.x - PlayerCTRL.player.transform.position.x>0)
+        {
+            alive = true;
+            ArchDie.SetBool("isAttacked", true);
+        }
+        else if (Archer.transform.position.x - PlayerCTRL.player.transform.position.x > 45 || Archer.transform.position.x - PlayerCTRL.player.transform.position.x > -45 && Archer.transform.position.x - PlayerCTRL.player.transform.position.x<0)
+        {
+            // A zeroed timer makes the first arrow fire as soon as it wakes again.
+            lastShootTime = 0f;
+            alive = false;
+            ArchDie.SetBool("isAttacked", false);
+        }
+        if (alive == true)
+        {
+            HpAr.value = hp;
+            // isDied lets this block run once, so loot drops only once.
+            if (hp <= 0 && isDied == false)
+            {
+                PlayerCTRL.archDied = true;
+                isDied = true;
+                if (isDied == true)
+                {
+                    DyingTime = Time.time;
+                }
+                    ArchDie.SetBool("isDied", true);
+                // Integer Range excludes the top, so 0 to 2 coins drop.
+                int rand = Random.Range(0, 3);
+                int randk = Random.Range(0,1);
+                for (int i = 0;i < rand;i ++)
+                {
+                    CreateCoins();
+                }
+                if (randk == 0)
+                {
+                    CreateKuani();
+                }
+                
+            }
+            // With DiedTime at 0 the archer is destroyed in the frame it dies.
+            if (Time.time - DyingTime >= DiedTime && isDied == true)
+            {
+                Destroy(Archer);
+                
+            }
+            if (Time.time - lastShootTime >= ShootTime && isDied == false)
+            {
+                lastShootTime = Time.time;
+                LArrowShoot();
+            }
+        }
+    }
+
+
+    void LArrowShoot()
+    {
+        Instantiate(arrowL, ArrowRespawn.position, Quaternion.Euler(0, 0, 90));
+    }
+
+
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.tag == "Kunai")
+        {
+            // Counts even while asleep; with Damage 25, three hits take 75 to 0.
+            hp -= PlayerCTRL.Damage;
+        }
+
+    }
+    void CreateCoins()
+    {
+        int xCord = Random.Range(0, 4);
+        Vector3 EnemySpawn = Archer.transform.position + new Vector3(xCord, 0, 0);
+        Instantiate(coins, EnemySpawn, Quaternion.identity);
+
+
+    }
+    void CreateKuani()
+    {
+        int xCord = Random.Range(0, 4);
+        Vector3 EnemySpawn = Archer.transform.position + new Vector3(xCord, 0, 0);
+        Instantiate(kunai, EnemySpawn, Quaternion.identity);
+    }
+}
