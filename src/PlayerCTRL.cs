@@ -438,6 +438,7 @@ public class PlayerCTRL : MonoBehaviour
 
             AttackPeriod = Time.time;
             isFired = true;
+            anim.SetBool("isAttacked", true);
             KunaiQuantity.KunaiQuant--;
 
 
