@@ -72,12 +72,7 @@ levels.levels = Enumerable.Range(0, 11).Select(n => Scene.Ui<Image>()).ToArray()
 Text speedLevel = Scene.Hud<SpeedBoost>();
 Text price = Scene.Hud<SpeedBoostPrice>();
 SpeedMaxLevel maxLevel = Scene.Hud<SpeedMaxLevel>().GetComponent<SpeedMaxLevel>();
-Music music = new GameObject("Music").AddComponent<Music>();
-music.On = new GameObject("On");
-music.Off = new GameObject("Off");
-Sfx sfx = new GameObject("Sfx").AddComponent<Sfx>();
-sfx.SfxOn = new GameObject("On");
-sfx.SfxOff = new GameObject("Off");
+(Music music, Sfx sfx) = Scene.Settings();
 Scene.Run(Scene.Frame);
 for (int level = 2; level <= 10; level++)
 {

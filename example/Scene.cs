@@ -107,6 +107,20 @@ public static class Scene
     }
 
     /// <summary>
+    /// The settings: Music and Sfx with their On and Off objects.
+    /// </summary>
+    public static (Music, Sfx) Settings()
+    {
+        Music music = new GameObject("Music").AddComponent<Music>();
+        music.On = new GameObject("On");
+        music.Off = new GameObject("Off");
+        Sfx sfx = new GameObject("Sfx").AddComponent<Sfx>();
+        sfx.SfxOn = new GameObject("On");
+        sfx.SfxOff = new GameObject("Off");
+        return (music, sfx);
+    }
+
+    /// <summary>
     /// An enemy with its script T at x: its body and spawn points are itself, its health bar a
     /// Slider, and what it shoots or drops blank things of their tags.
     /// </summary>

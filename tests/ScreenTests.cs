@@ -78,12 +78,7 @@ public class ScreenTests : NewRun
     [Fact]
     public void MusicAndSfxShowTheirOnOrOffObjectFromTheSaves()
     {
-        Music music = new GameObject("Music").AddComponent<Music>();
-        music.On = new GameObject("On");
-        music.Off = new GameObject("Off");
-        Sfx sfx = new GameObject("Sfx").AddComponent<Sfx>();
-        sfx.SfxOn = new GameObject("On");
-        sfx.SfxOff = new GameObject("Off");
+        (Music music, Sfx sfx) = Scene.Settings();
         music.On.SetActive(false);
         sfx.SfxOff.SetActive(false);
         PlayerPrefs.SetString("Sound", "true");
