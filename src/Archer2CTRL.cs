@@ -40,14 +40,13 @@ public class Archer2CTRL : MonoBehaviour
     void Update()
     {
         //Judge distance
-     if(Archer.transform.position.x - PlayerCTRL.player.transform.position.x <=45 || Archer.transform.position.x - PlayerCTRL.player.transform.position.x <= -45 && Archer.transform.position.x - PlayerCTRL.player.transform.position.x >0)
+     if(Archer.transform.position.x - PlayerCTRL.player.transform.position.x <=45 && Archer.transform.position.x - PlayerCTRL.player.transform.position.x >= -45)
         {
-            // Reached whenever the archer is at most 45 units right of the player, including any
-            // spot to the player's left.
+            // Reached whenever the archer is at most 45 units from the player, on either side.
             alive = true;
             ArchDie.SetBool("isAttacked", true);
         }        
-     else if(Archer.transform.position.x - PlayerCTRL.player.transform.position.x > 45  || Archer.transform.position.x - PlayerCTRL.player.transform.position.x > -45 && Archer.transform.position.x - PlayerCTRL.player.transform.position.x <0)
+     else if(Archer.transform.position.x - PlayerCTRL.player.transform.position.x > 45  || Archer.transform.position.x - PlayerCTRL.player.transform.position.x < -45)
         {
             // Zeroing the timers lets the first arrow fire as soon as the player is back in range.
             lastShootTime = 0;

@@ -39,17 +39,16 @@ public class LeftArcherCtrl : MonoBehaviour
 
     void Update()
     {
-        // dx is archer x minus player x. Any dx of 45 or less activates the archer, including
-        // negative dx when the player is to its right.
-        if ((Archer.transform.position.x - PlayerCTRL.player.transform.position.x <= 45) || ((Archer.transform.position.x - PlayerCTRL.player.transform.position.x <= -45 && (Archer.transform.position.x - PlayerCTRL.player.transform.position.x > 0))))
+        // dx is archer x minus player x. Any dx from -45 to 45 activates the archer.
+        if ((Archer.transform.position.x - PlayerCTRL.player.transform.position.x <= 45) && (Archer.transform.position.x - PlayerCTRL.player.transform.position.x >= -45))
         {
             alive = true;
             ArchDie.SetBool("isAttacked", true);
         }
-        else if ((Archer.transform.position.x - PlayerCTRL.player.transform.position.x > 46) || ((Archer.transform.position.x - PlayerCTRL.player.transform.position.x > -45) && (Archer.transform.position.x - PlayerCTRL.player.transform.position.x < 0)))
+        else if ((Archer.transform.position.x - PlayerCTRL.player.transform.position.x > 46) || (Archer.transform.position.x - PlayerCTRL.player.transform.position.x < -45))
         {
-            // Deactivates only when dx is above 46. A dx between 45 and 46 keeps whatever state
-            // the archer already had.
+            // Deactivates when dx is above 46 or below -45. A dx between 45 and 46 keeps whatever
+            // state the archer already had.
             alive = false;
             ArchDie.SetBool("isAttacked", false);
 

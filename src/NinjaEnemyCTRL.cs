@@ -30,15 +30,15 @@ public class NinjaEnemyCTRL : MonoBehaviour
 
     void Update()
     {
-        // Same range test as the archer. Any dx of 45 or less activates it.
-        if ((Ninja.transform.position.x - PlayerCTRL.player.transform.position.x <= 45) || ((Ninja.transform.position.x - PlayerCTRL.player.transform.position.x <= -45 && (Ninja.transform.position.x - PlayerCTRL.player.transform.position.x > 0))))
+        // Same range test as the archer. Any dx from -45 to 45 activates it.
+        if ((Ninja.transform.position.x - PlayerCTRL.player.transform.position.x <= 45) && (Ninja.transform.position.x - PlayerCTRL.player.transform.position.x >= -45))
         {
             alive = true;
 
             NinDie.SetBool("isAttacked", true);
 
         }
-        else if ((Ninja.transform.position.x - PlayerCTRL.player.transform.position.x > 45) || ((Ninja.transform.position.x - PlayerCTRL.player.transform.position.x > -45) && (Ninja.transform.position.x - PlayerCTRL.player.transform.position.x > 0)))
+        else if ((Ninja.transform.position.x - PlayerCTRL.player.transform.position.x > 45) || (Ninja.transform.position.x - PlayerCTRL.player.transform.position.x < -45))
         {
             // Resetting to 0 makes the first throw after the player comes back into range
             // immediate.

@@ -330,8 +330,8 @@ public class PlayerCTRL : MonoBehaviour
 
 
 
-        // Each tag needs its listed component on the colliding object. A dead enemy deals no
-        // contact damage.
+        // Each tag needs its listed component on the colliding object; Enemy needs either archer's.
+        // A dead enemy deals no contact damage.
         if (((collision.gameObject.tag == "EnemyZombie") && canGetHit == true && !collision.gameObject.GetComponent<ZombieCTRL>().isDied) ||
             (((collision.gameObject.tag == "EnemyArcherLeft") && canGetHit == true && !collision.gameObject.GetComponent<ShootArch>().isDied) ||
             (((collision.gameObject.tag == "EnemyArcherRight") && canGetHit == true && !collision.gameObject.GetComponent<ShootArchRight>().isDied) ||
@@ -339,8 +339,8 @@ public class PlayerCTRL : MonoBehaviour
             (((collision.gameObject.tag == "EnemyNinja") && canGetHit == true && !collision.gameObject.GetComponent<NinjaEnemyCTRL>().isDied) ||
             (((collision.gameObject.tag == "EnemyArcher2Left") && canGetHit == true && !collision.gameObject.GetComponent<LeftArcherCtrl>().isDied) ||
             (((collision.gameObject.tag == "EnemyArcher2Right") && canGetHit == true && !collision.gameObject.GetComponent<Archer2CTRL>().isDied) ||
-            (((collision.gameObject.tag == "Enemy") && canGetHit == true && !collision.gameObject.GetComponent<ShootArch>().isDied) ||
-                        ((collision.gameObject.tag == "Enemy") && canGetHit == true && !collision.gameObject.GetComponent<ShootArchRight>().isDied)))))))))
+            (((collision.gameObject.tag == "Enemy") && canGetHit == true && collision.gameObject.GetComponent<ShootArch>() != null && !collision.gameObject.GetComponent<ShootArch>().isDied) ||
+                        ((collision.gameObject.tag == "Enemy") && canGetHit == true && collision.gameObject.GetComponent<ShootArchRight>() != null && !collision.gameObject.GetComponent<ShootArchRight>().isDied)))))))))
         {
             GetHit();
             

@@ -32,14 +32,13 @@ public Transform ArrowRespawn;
     // Update is called once per frame
     void Update()
     {
-        // An offset (archer x minus player x) of 45 or less, negative included, wakes it; only an
-        // offset above 45 puts it to sleep.
-        if (Archer.transform.position.x - PlayerCTRL.player.transform.position.x<=45 || Archer.transform.position.x - PlayerCTRL.player.transform.position.x<=-45 && Archer.transform.position.x - PlayerCTRL.player.transform.position.x>0)
+        // An offset (archer x minus player x) from -45 to 45 wakes it; one beyond puts it to sleep.
+        if (Archer.transform.position.x - PlayerCTRL.player.transform.position.x<=45 && Archer.transform.position.x - PlayerCTRL.player.transform.position.x>=-45)
         {
             alive = true;
             ArchDie.SetBool("isAttacked", true);
         }
-        else if (Archer.transform.position.x - PlayerCTRL.player.transform.position.x > 45 || Archer.transform.position.x - PlayerCTRL.player.transform.position.x > -45 && Archer.transform.position.x - PlayerCTRL.player.transform.position.x<0)
+        else if (Archer.transform.position.x - PlayerCTRL.player.transform.position.x > 45 || Archer.transform.position.x - PlayerCTRL.player.transform.position.x < -45)
         {
             // A zeroed timer makes the first arrow fire as soon as it wakes again.
             lastShootTime = 0f;

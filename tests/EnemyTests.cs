@@ -67,7 +67,7 @@ public class EnemyTests : NewRun
     [InlineData(typeof(Archer2CTRL), "Arrow2")]
     [InlineData(typeof(LeftArcherCtrl), "Arrow2")]
     [InlineData(typeof(NinjaEnemyCTRL), "DarkKunai")]
-    public void AnEnemyBeyond45NeitherWakesNorShootsAndSleepsWhenThePlayerLeaves(Type script, string shot)
+    public void AnEnemyBeyond45NeitherWakesNorShootsAndSleepsWhenThePlayerLeavesOnEitherSide(Type script, string shot)
     {
         dynamic enemy = Enemy(script, "Enemy", 50);
         Scene.Run(4);
@@ -78,6 +78,12 @@ public class EnemyTests : NewRun
         Scene.Run(Scene.Frame);
         Assert.True(enemy.alive);
         player.transform.position = new Vector3(-10, 0, 0);
+        Scene.Run(Scene.Frame);
+        Assert.False(enemy.alive);
+
+        player.transform.position = new Vector3(10, 0, 0);
+        Scene.Run(Scene.Frame);
+        player.transform.position = new Vector3(100, 0, 0);
         Scene.Run(Scene.Frame);
         Assert.False(enemy.alive);
     }

@@ -162,6 +162,7 @@ public class PlayerTests : NewRun
     [InlineData("EnemyArcher2Left", typeof(LeftArcherCtrl))]
     [InlineData("EnemyArcher2Right", typeof(Archer2CTRL))]
     [InlineData("Enemy", typeof(ShootArch))]
+    [InlineData("Enemy", typeof(ShootArchRight))]
     public void ALiveEnemysContactCosts20AndADeadOnesNothing(string tag, Type script)
     {
         dynamic enemy = Enemy(script, tag, 100);
