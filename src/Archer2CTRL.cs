@@ -71,7 +71,7 @@ public class Archer2CTRL : MonoBehaviour
                 // The integer maximum is exclusive: 0 to 2 coins.
                 int randomCoinCount=Random.Range(0,3);//Number of random coins
                 // This always gives 0, so a knife always drops.
-                int randomKuanai = Random.Range(0, 1);//Random knife number
+                int randomKunai = Random.Range(0, 1);//Random knife number
                 // Either 0 or 1, so a heart drops half the time.
                 int randomHeart=Random.Range(0, 2);
                 //Drop props randomly
@@ -79,9 +79,9 @@ public class Archer2CTRL : MonoBehaviour
                 {
                     CreateCoins();
                 }
-                if (randomKuanai == 0)
+                if (randomKunai == 0)
                 {
-                    CreateKuani();
+                    CreateKunai();
                 }
                 if (randomHeart == 0)
                 {
@@ -142,7 +142,7 @@ public class Archer2CTRL : MonoBehaviour
         Instantiate(coins, pos, Quaternion.identity);
     }
 
-    private void CreateKuani()
+    private void CreateKunai()
     {
 
         int randomx = Random.Range(0, 4);

@@ -80,7 +80,7 @@ public class LeftArcherCtrl : MonoBehaviour
 
                 if (kun == 0)
                 {
-                    CreateKuani();
+                    CreateKunai();
                 }
                 if (Hearts == 0)
                 {
@@ -147,7 +147,7 @@ public class LeftArcherCtrl : MonoBehaviour
         Instantiate(coins, Poss, Quaternion.identity);
 
     }
-    void CreateKuani()
+    void CreateKunai()
     {
         int KumRange = Random.Range(0, 4);
         Vector3 Poss = Archer.transform.position + new Vector3(KumRange, 0, 0);

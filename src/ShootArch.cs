@@ -67,7 +67,7 @@ public Transform ArrowRespawn;
                 }
                 if (randk == 0)
                 {
-                    CreateKuani();
+                    CreateKunai();
                 }
                 
             }
@@ -109,7 +109,7 @@ public Transform ArrowRespawn;
 
 
     }
-    void CreateKuani()
+    void CreateKunai()
     {
         int xCord = Random.Range(0, 4);
         Vector3 EnemySpawn = Archer.transform.position + new Vector3(xCord, 0, 0);

@@ -65,7 +65,7 @@ public Transform ArrowRespawn;
                 }
                 if (randk == 0)
                 {
-                    CreateKuani();
+                    CreateKunai();
                 }
                 
             }
@@ -108,7 +108,7 @@ public Transform ArrowRespawn;
 
 
     }
-    void CreateKuani()
+    void CreateKunai()
     {
         int xCord = Random.Range(0, 4);
         Vector3 EnemySpawn = Archer.transform.position + new Vector3(xCord, 0, 0);
