@@ -13,7 +13,7 @@ public class Archer2CTRL : MonoBehaviour
     public GameObject SndArrow; //Arrow before shooting the left player
     public GameObject Archer; //Archer body
     public GameObject heart;
-    Animator ArchDie;
+    Animator anim;
     public Transform ArrowRespawn; //Create Arrow
     float lastShootTime;//Launch time recorder
     float SndShootTime;
@@ -31,7 +31,7 @@ public class Archer2CTRL : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        ArchDie=GetComponent<Animator>();
+        anim=GetComponent<Animator>();
         // The bar's maximum is the starting 200 health, so a full bar means full health.
         HpAr.maxValue = hp;
     }
@@ -44,7 +44,7 @@ public class Archer2CTRL : MonoBehaviour
         {
             // Reached whenever the archer is at most 45 units from the player, on either side.
             alive = true;
-            ArchDie.SetBool("isAttacked", true);
+            anim.SetBool("isAttacked", true);
         }        
      else if(Archer.transform.position.x - PlayerCTRL.player.transform.position.x > 45  || Archer.transform.position.x - PlayerCTRL.player.transform.position.x < -45)
         {
@@ -52,7 +52,7 @@ public class Archer2CTRL : MonoBehaviour
             lastShootTime = 0;
             SndShootTime = 0;
             alive = false;
-            ArchDie.SetBool("isAttacked", false);
+            anim.SetBool("isAttacked", false);
         }
 
      if(alive)
@@ -67,7 +67,7 @@ public class Archer2CTRL : MonoBehaviour
                 {
                     DyingTime=Time.time;
                 }
-                ArchDie.SetBool("isDied", true); //Death animation
+                anim.SetBool("isDied", true); //Death animation
                 // The integer maximum is exclusive: 0 to 2 coins.
                 int randomCoinCount=Random.Range(0,3);//Number of random coins
                 // This always gives 0, so a knife always drops.

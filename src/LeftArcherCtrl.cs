@@ -14,7 +14,7 @@ public class LeftArcherCtrl : MonoBehaviour
     public GameObject SndLArrow;
     public GameObject Archer;
     public GameObject heart;
-    Animator ArchDie;
+    Animator anim;
     public Transform ArrowRespawn;
     public Slider HpAr;
     public bool isDied;
@@ -33,7 +33,7 @@ public class LeftArcherCtrl : MonoBehaviour
 
     void Start()
     {
-        ArchDie = GetComponent<Animator>();
+        anim = GetComponent<Animator>();
         HpAr.maxValue = hp;
     }
 
@@ -43,14 +43,14 @@ public class LeftArcherCtrl : MonoBehaviour
         if ((Archer.transform.position.x - PlayerCTRL.player.transform.position.x <= 45) && (Archer.transform.position.x - PlayerCTRL.player.transform.position.x >= -45))
         {
             alive = true;
-            ArchDie.SetBool("isAttacked", true);
+            anim.SetBool("isAttacked", true);
         }
         else if ((Archer.transform.position.x - PlayerCTRL.player.transform.position.x > 46) || (Archer.transform.position.x - PlayerCTRL.player.transform.position.x < -45))
         {
             // Deactivates when dx is above 46 or below -45. A dx between 45 and 46 keeps whatever
             // state the archer already had.
             alive = false;
-            ArchDie.SetBool("isAttacked", false);
+            anim.SetBool("isAttacked", false);
 
         }
         // Health display, death, despawn and shooting all run only while active, so an archer out
@@ -67,7 +67,7 @@ public class LeftArcherCtrl : MonoBehaviour
                     // Recorded once at death. The despawn check below counts DiedTime from here.
                     DyingTime = Time.time;
                 }
-                ArchDie.SetBool("isDied", true);
+                anim.SetBool("isDied", true);
                 // The int Random.Range upper bound is exclusive, so this gives 0 to 2 coins, kun
                 // is always 0 (a kunai always drops) and a heart drops half the time.
                 int Mon = Random.Range(0, 3);

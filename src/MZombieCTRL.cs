@@ -14,7 +14,7 @@ public class MZombieCTRL : MonoBehaviour
     private int hp = 200;
     public int jump = 150;
     public float speed = 4f;
-    Animator Die;
+    Animator anim;
      public  float ZombieFlipTime;
     float LastFlipTime;
     public float DiedTime;
@@ -23,7 +23,7 @@ public class MZombieCTRL : MonoBehaviour
     void Start()
     {
         Mzombie = GetComponent<Rigidbody2D>();
-        Die = GetComponent<Animator>();
+        anim = GetComponent<Animator>();
         HpZomb.maxValue = hp;
     }
 
@@ -55,7 +55,7 @@ public class MZombieCTRL : MonoBehaviour
                     CreateHeart();
                 }
             }
-            Die.SetBool("isDied", true);
+            anim.SetBool("isDied", true);
         }
         // The isDied gate keeps the zero initial DyingTime from destroying a live zombie.
         if ((Time.time - DyingTime >= DiedTime) && isDied)

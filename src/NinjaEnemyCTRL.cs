@@ -10,7 +10,7 @@ public class NinjaEnemyCTRL : MonoBehaviour
     public GameObject Ninja;
     public GameObject Kunai;
 
-    Animator NinDie;
+    Animator anim;
     public Transform KunaiRespawn;
     public Slider HpAr;
     public bool isDied;
@@ -24,7 +24,7 @@ public class NinjaEnemyCTRL : MonoBehaviour
 
     void Start()
     {
-        NinDie = GetComponent<Animator>();
+        anim = GetComponent<Animator>();
         HpAr.maxValue = hp;
     }
 
@@ -35,7 +35,7 @@ public class NinjaEnemyCTRL : MonoBehaviour
         {
             alive = true;
 
-            NinDie.SetBool("isAttacked", true);
+            anim.SetBool("isAttacked", true);
 
         }
         else if ((Ninja.transform.position.x - PlayerCTRL.player.transform.position.x > 45) || (Ninja.transform.position.x - PlayerCTRL.player.transform.position.x < -45))
@@ -44,7 +44,7 @@ public class NinjaEnemyCTRL : MonoBehaviour
             // immediate.
             lastShootTime = 0;
             alive = false;
-            NinDie.SetBool("isAttacked", false);
+            anim.SetBool("isAttacked", false);
         }
 
 
@@ -60,7 +60,7 @@ public class NinjaEnemyCTRL : MonoBehaviour
                     DyingTime = Time.time;
                 }
                 
-                NinDie.SetBool("isDied", true);
+                anim.SetBool("isDied", true);
                
 
             }

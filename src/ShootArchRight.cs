@@ -11,7 +11,7 @@ public GameObject coins;
 public GameObject kunai;
     public GameObject arrowL;
     public GameObject Archer;
-    Animator ArchDie;
+    Animator anim;
 public Transform ArrowRespawn;
     public Slider HpAr;
     public bool isDied = false;
@@ -25,7 +25,7 @@ public Transform ArrowRespawn;
     // Start is called before the first frame update
     void Start()
     {
-        ArchDie = GetComponent<Animator>();
+        anim = GetComponent<Animator>();
         HpAr.maxValue = hp;
     }
 
@@ -36,12 +36,12 @@ public Transform ArrowRespawn;
         if (Archer.transform.position.x - PlayerCTRL.player.transform.position.x<=45 && Archer.transform.position.x - PlayerCTRL.player.transform.position.x>=-45)
         {
             alive = true;
-            ArchDie.SetBool("isAttacked", true);
+            anim.SetBool("isAttacked", true);
         }
         else if (Archer.transform.position.x - PlayerCTRL.player.transform.position.x > 45 || Archer.transform.position.x - PlayerCTRL.player.transform.position.x < -45)
         {
             alive = false;
-            ArchDie.SetBool("isAttacked", false);
+            anim.SetBool("isAttacked", false);
         }
         if (alive == true)
         {
@@ -55,7 +55,7 @@ public Transform ArrowRespawn;
                 {
                     DyingTime = Time.time;
                 }
-                    ArchDie.SetBool("isDied", true);
+                    anim.SetBool("isDied", true);
                 // Integer Range excludes the top, so 0 to 2 coins drop.
                 int rand = Random.Range(0, 3);
                 int randk = Random.Range(0,1);

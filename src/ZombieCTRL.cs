@@ -10,7 +10,7 @@ public class ZombieCTRL : MonoBehaviour
     private int hp = 100;
     public Slider HpZomb;
 
-    private Animator Die;
+    private Animator anim;
 
     public float ZombieFlipTime;
     private float LastFlipTime;
@@ -22,7 +22,7 @@ public class ZombieCTRL : MonoBehaviour
     void Start()
     {
         zombie = GetComponent<Rigidbody2D>();
-        Die = GetComponent<Animator>();
+        anim = GetComponent<Animator>();
     }
 
     void Update()
@@ -50,7 +50,7 @@ public class ZombieCTRL : MonoBehaviour
                     CreateCoins();
                 }
             }
-            Die.SetBool("isDied", true);
+            anim.SetBool("isDied", true);
         }
 
         // The isDied check keeps DyingTime's default of zero from destroying a living zombie.
