@@ -68,21 +68,21 @@ public class LeftArcherCtrl : MonoBehaviour
                     DyingTime = Time.time;
                 }
                 anim.SetBool("isDied", true);
-                // The int Random.Range upper bound is exclusive, so this gives 0 to 2 coins, kun
-                // is always 0 (a kunai always drops) and a heart drops half the time.
-                int Mon = Random.Range(0, 3);
-                int kun = Random.Range(0, 1);
-                int Hearts = Random.Range(0, 2);
-                for (int i = 0; i < Mon; i++)
+                // The int Random.Range upper bound is exclusive, so this gives 0 to 2 coins,
+                // randomKunai is always 0 (a kunai always drops) and a heart drops half the time.
+                int randomCoinCount = Random.Range(0, 3);
+                int randomKunai = Random.Range(0, 1);
+                int randomHeart = Random.Range(0, 2);
+                for (int i = 0; i < randomCoinCount; i++)
                 {
                     CreateCoins();
                 }
 
-                if (kun == 0)
+                if (randomKunai == 0)
                 {
                     CreateKunai();
                 }
-                if (Hearts == 0)
+                if (randomHeart == 0)
                 {
                     CreateHeart();
                 }
@@ -141,24 +141,24 @@ public class LeftArcherCtrl : MonoBehaviour
     void CreateCoins()
     {
         // The coin lands 0 to 3 whole units right of the archer.
-        int MonRange = Random.Range(0, 4);
-        Vector3 Poss = Archer.transform.position + new Vector3(MonRange, 0, 0);
+        int randomx = Random.Range(0, 4);
+        Vector3 pos = Archer.transform.position + new Vector3(randomx, 0, 0);
 
-        Instantiate(coins, Poss, Quaternion.identity);
+        Instantiate(coins, pos, Quaternion.identity);
 
     }
     void CreateKunai()
     {
-        int KumRange = Random.Range(0, 4);
-        Vector3 Poss = Archer.transform.position + new Vector3(KumRange, 0, 0);
-        Instantiate(kunai, Poss, Quaternion.identity);
+        int randomx = Random.Range(0, 4);
+        Vector3 pos = Archer.transform.position + new Vector3(randomx, 0, 0);
+        Instantiate(kunai, pos, Quaternion.identity);
     }
     void CreateHeart()
     {
         // The heart lands 0 or 1 unit right of the archer.
         int HeartRange = Random.Range(0, 2);
-        Vector3 Poss = Archer.transform.position + new Vector3(HeartRange, 0, 0);
-        Instantiate(heart, Poss, Quaternion.identity);
+        Vector3 pos = Archer.transform.position + new Vector3(HeartRange, 0, 0);
+        Instantiate(heart, pos, Quaternion.identity);
     }
 
 }

@@ -45,12 +45,12 @@ public class MZombieCTRL : MonoBehaviour
                 DyingTime = Time.time;
                 // Gives 1 or 2 coins. The heart drops only when exactly one coin does, so a death
                 // yields either a coin and a heart, or two coins.
-                int Mon = Random.Range(1, 3);
-                for (int i = 0; i < Mon; i++)
+                int randomCoinCount = Random.Range(1, 3);
+                for (int i = 0; i < randomCoinCount; i++)
                 {
                     CreateCoins();
                 }
-                if(Mon == 1)
+                if(randomCoinCount == 1)
                 {
                     CreateHeart();
                 }
@@ -84,18 +84,18 @@ public class MZombieCTRL : MonoBehaviour
     }
     void CreateCoins()
     {
-        int MonRange = Random.Range(0, 4);
-        Vector3 Poss = Mzombie.transform.position + new Vector3(MonRange, 0, 0);
+        int randomx = Random.Range(0, 4);
+        Vector3 pos = Mzombie.transform.position + new Vector3(randomx, 0, 0);
 
-        Instantiate(coins, Poss, Quaternion.identity);
+        Instantiate(coins, pos, Quaternion.identity);
         
     }
 
     void CreateHeart()
     {
         int HeartRange = Random.Range(0, 2);
-        Vector3 Poss = Mzombie.transform.position + new Vector3(HeartRange, 0, 0);
-        Instantiate(heart, Poss, Quaternion.identity);
+        Vector3 pos = Mzombie.transform.position + new Vector3(HeartRange, 0, 0);
+        Instantiate(heart, pos, Quaternion.identity);
 
     }
 

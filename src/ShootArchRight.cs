@@ -57,13 +57,13 @@ public Transform ArrowRespawn;
                 }
                     anim.SetBool("isDied", true);
                 // Integer Range excludes the top, so 0 to 2 coins drop.
-                int rand = Random.Range(0, 3);
-                int randk = Random.Range(0,1);
-                for (int i = 0;i < rand;i ++)
+                int randomCoinCount = Random.Range(0, 3);
+                int randomKunai = Random.Range(0,1);
+                for (int i = 0;i < randomCoinCount;i ++)
                 {
                     CreateCoins();
                 }
-                if (randk == 0)
+                if (randomKunai == 0)
                 {
                     CreateKunai();
                 }
@@ -103,16 +103,16 @@ public Transform ArrowRespawn;
     void CreateCoins()
     {
         int xCord = Random.Range(0, 4);
-        Vector3 EnemySpawn = Archer.transform.position + new Vector3(xCord, 0, 0);
-        Instantiate(coins, EnemySpawn, Quaternion.identity);
+        Vector3 pos = Archer.transform.position + new Vector3(xCord, 0, 0);
+        Instantiate(coins, pos, Quaternion.identity);
 
 
     }
     void CreateKunai()
     {
         int xCord = Random.Range(0, 4);
-        Vector3 EnemySpawn = Archer.transform.position + new Vector3(xCord, 0, 0);
-        Instantiate(kunai, EnemySpawn, Quaternion.identity);
+        Vector3 pos = Archer.transform.position + new Vector3(xCord, 0, 0);
+        Instantiate(kunai, pos, Quaternion.identity);
     }
 
 }

@@ -81,8 +81,8 @@ public class ZombieCTRL : MonoBehaviour
     private void CreateCoins()
     {
         // Exclusive max gives an x offset of 0 to 3 units, e.g. 2 puts the coin two units right.
-        int Prob = Random.Range(0, 4);
-        Vector3 CoinsPos = zombie.transform.position + new Vector3(Prob, 0.0f, 0.0f);
+        int randomx = Random.Range(0, 4);
+        Vector3 CoinsPos = zombie.transform.position + new Vector3(randomx, 0.0f, 0.0f);
         Instantiate(coins, CoinsPos, Quaternion.identity);
     }
 }
