@@ -6,14 +6,14 @@ public class MapGenerate : MonoBehaviour
     public int[] MapsIndex;
 
     public bool canCreateAsset;
-    float i;
+    float mapX;
     int s;
 
     void Start()
     {
         // The first map is picked from the first two entries and placed at x = 0.
         int j = Random.Range(0, 2);
-        Instantiate(Maps[j], new Vector3(i, 0, 0), Quaternion.identity);
+        Instantiate(Maps[j], new Vector3(mapX, 0, 0), Quaternion.identity);
     }
 
     void Update()
@@ -29,9 +29,9 @@ public class MapGenerate : MonoBehaviour
     {
         // Each new map sits 324.4 units after the previous one. j runs 0 to 8, so Maps needs at
         // least 9 entries.
-        i += 324.4f;
+        mapX += 324.4f;
         int j = Random.Range(0, 9);
-        Instantiate(Maps[j], new Vector3(i, 0, 0), Quaternion.identity);
+        Instantiate(Maps[j], new Vector3(mapX, 0, 0), Quaternion.identity);
         Destroy(Maps[MapsIndex[0]]);
 
       

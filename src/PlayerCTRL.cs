@@ -20,7 +20,7 @@ public class PlayerCTRL : MonoBehaviour
     public static int hp = 100;
     public bool canGetHit = true;
     public float RedTime = 2f;
-    Renderer PlayerColor;
+    Renderer PlayerRenderer;
     Color StColor = Color.white;
     Color HitColor = Color.red;
     public static int level = 1;
@@ -75,7 +75,7 @@ public class PlayerCTRL : MonoBehaviour
         player = GetComponent<Rigidbody2D>();
         anim = GetComponent<Animator>();
         anim.SetBool("IsWalked", false);
-        PlayerColor = GetComponent<Renderer>();
+        PlayerRenderer = GetComponent<Renderer>();
         HPInd.maxValue = hp;
         YPos = player.transform.position.y;
         print(hp);
@@ -252,7 +252,7 @@ public class PlayerCTRL : MonoBehaviour
         {
             isReded = false;
             canGetHit = true;
-            PlayerColor.material.color = StColor;
+            PlayerRenderer.material.color = StColor;
         }
 
         // After the End trigger the player walks right on its own until it reaches a Wall.
@@ -521,7 +521,7 @@ public class PlayerCTRL : MonoBehaviour
     }
     void GetHit()
     {
-        PlayerColor.material.color = HitColor;
+        PlayerRenderer.material.color = HitColor;
         print("GotHit");
         print(hp);
         // Opens the invulnerability window handled in Update.
