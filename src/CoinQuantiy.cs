@@ -13,6 +13,6 @@ public class CoinQuantiy : MonoBehaviour
 
     void Update()
     {
-        CoinsQuantText.text = string.Empty + CoinsQuant;
+        CoinsQuantText.text = CoinsQuant.ToString();
     }
 }

@@ -14,6 +14,6 @@ public class HP : MonoBehaviour
 
     void Update()
     {
-        HpQuantityText.text = string.Empty + HpQuantity;
+        HpQuantityText.text = HpQuantity.ToString();
     }
 }

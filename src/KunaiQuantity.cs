@@ -13,6 +13,6 @@ public class KunaiQuantity : MonoBehaviour
 
     void Update()
     {
-        KunaiQuantText.text = string.Empty + KunaiQuant;
+        KunaiQuantText.text = KunaiQuant.ToString();
     }
 }

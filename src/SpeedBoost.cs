@@ -21,12 +21,12 @@ public class SpeedBoost : MonoBehaviour
         // Levels up to 4 print with no space before LEVEL; above 4 the max flag is set.
         if (PlayerCTRL.SpeedLevel <= 4)
         {
-            SpeedLevelText.text = string.Empty + PlayerCTRL.SpeedLevel + "LEVEL";
+            SpeedLevelText.text = PlayerCTRL.SpeedLevel + "LEVEL";
         }
         else
         {
             SpeedMaxLevel.isMax = true;
-            SpeedLevelText.text = ("   Max Level ");
+            SpeedLevelText.text = "   Max Level ";
         }
     }
 }

@@ -28,6 +28,6 @@ public class SpeedBoostPrice : MonoBehaviour
         {
             SpeedBoostPriceText.color = Color.red;
         }
-        SpeedBoostPriceText.text = string.Empty + SpeedPrice;
+        SpeedBoostPriceText.text = SpeedPrice.ToString();
     }
 }
